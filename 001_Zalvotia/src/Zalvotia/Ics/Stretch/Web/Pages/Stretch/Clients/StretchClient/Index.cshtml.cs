@@ -1,0 +1,33 @@
+using System;
+using System.Threading.Tasks;
+using Zalvotia.Ics.Stretch.Clients;
+using Zalvotia.Ics.Stretch.Clients.Dtos;
+using Zalvotia.Ics.Stretch.Pools;
+using Zalvotia.Ics.Stretch.Pools.Dtos;
+using Zalvotia.Ics.Stretch.Permissions;
+using Zalvotia.Ics.Stretch.Tasks;
+using Zalvotia.Ics.Stretch.Tasks.Dtos;
+using Zalvotia.Ics.Stretch.Web.Pages.Stretch.Tasks.StretchTaskPaste.ViewModels;
+using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.RazorPages;
+using Volo.Abp.ObjectMapping;
+
+namespace Zalvotia.Ics.Stretch.Web.Pages.Stretch.Clients.StretchClient
+{
+    /// <summary>
+    /// List page; its data is loaded by client-side script, so the GET handler has nothing to
+    /// fetch.
+    /// </summary>
+    public class IndexModel : StretchPageModel
+    {
+
+        public virtual async Task OnGetAsync()
+        {
+            // Keeps the handler async with no work to await.
+            await Task.CompletedTask;
+		}
+		
+    }
+}
