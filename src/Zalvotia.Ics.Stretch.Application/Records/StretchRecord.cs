@@ -1,0 +1,34 @@
+using System;
+using Zalvotia.Ics.Stretch.Enums;
+
+namespace Zalvotia.Ics.Stretch.Records;
+
+/// <summary>
+/// 张拉记录: one beam's tensioning record; ExtraProperties holds the extra fields as JSON text.
+/// </summary>
+public class StretchRecord
+{
+    public Guid Id { get; set; }
+    public string DeviceNo { get; set; }
+    public DateTime ServerTime { get; set; }
+    public string ContractingUnit { get; set; }
+    public string SupervisionUnit { get; set; }
+    public string Project { get; set; }
+    public string Engineering { get; set; }
+    public string BridgeNo { get; set; }
+    public DateTime RecordTime { get; set; }
+    public int SteelStrandCount { get; set; }
+    public string Strength { get; set; }
+    public double RetractionAmount { get; set; }
+    public bool IsQualified { get; set; }
+    public bool IsClosed { get; set; }
+    public Guid? CloserId { get; set; }
+    public string CloserName { get; set; }
+    public DateTime CloseTime { get; set; }
+    public string Reason { get; set; }
+    public string TreatmentMethod { get; set; }
+    public string Result { get; set; }
+    public StretchRecordMode StretchMode { get; set; }
+    public double ControlLoad { get; set; }
+    public string ExtraProperties { get; set; }
+}
