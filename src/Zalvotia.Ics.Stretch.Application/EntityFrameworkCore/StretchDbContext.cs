@@ -1,5 +1,4 @@
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Metadata.Conventions;
 using Zalvotia.Ics.Stretch.Clients;
 using Zalvotia.Ics.Stretch.Records;
 
@@ -17,12 +16,6 @@ public class StretchDbContext : DbContext
 
     public StretchDbContext(DbContextOptions<StretchDbContext> options) : base(options)
     {
-    }
-
-    // The importers leave text fields unset (Name1, Hole, ...): a string column is not required for being non-nullable.
-    protected override void ConfigureConventions(ModelConfigurationBuilder configurationBuilder)
-    {
-        configurationBuilder.Conventions.Remove(typeof(NonNullableReferencePropertyConvention));
     }
 
     protected override void OnModelCreating(ModelBuilder modelBuilder)

@@ -1,0 +1,19 @@
+$(function () {
+    function load() {
+        $.getJSON('/api/stretch/records/report', { startTime: $('#StartTime').val(), endTime: $('#EndTime').val() + 'T23:59:59' }, function (items) {
+            var body = $('#ReportTable tbody').empty();
+            $.each(items, function (i, item) {
+                body.append($('<tr>').append(
+                    $('<td>').text(item.deviceNo),
+                    $('<td>').text(item.qualifiedCount),
+                    $('<td>').text(item.recordCount - item.qualifiedCount),
+                    $('<td>').text((item.qualifiedCount * 100 / item.recordCount).toFixed(2) + '%')));
+            });
+        });
+    }
+    $('#SearchForm').submit(function (e) {
+        e.preventDefault();
+        load();
+    });
+    load();
+});
