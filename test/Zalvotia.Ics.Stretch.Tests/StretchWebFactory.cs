@@ -22,6 +22,12 @@ public class StretchWebFactory : WebApplicationFactory<Program>
         builder.UseSetting("ConnectionStrings:Default", $"Data Source={_dbPath}");
     }
 
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        File.Delete(_dbPath);
+    }
+
     public T Service<T>()
     {
         return Services.CreateScope().ServiceProvider.GetRequiredService<T>();
