@@ -33,7 +33,7 @@ public class StretchDataUploadAppService : IStretchDataUploadAppService, ITransi
             _db.StretchRecords.RemoveRange(oldRecords);
         }
         input.ServerTime = DateTime.Now;
-        input.IsQualified = input.Details.All(d => Math.Abs(d.ElongationMargin) <= StretchRecordAppService.ElongationMarginLimit);
+        input.IsQualified = input.Details.All(StretchRecordAppService.IsQualified);
         return await _recordService.CreateAsync(input);
     }
 }

@@ -17,7 +17,7 @@ public class StretchRecordAppService : IStretchRecordAppService, ITransientDepen
     /// <summary>
     /// A duct is qualified when its elongation deviates from the theory by at most 6 %.
     /// </summary>
-    public const double ElongationMarginLimit = 6;
+    public static bool IsQualified(CreateStretchDetailDto detail) => Math.Abs(detail.ElongationMargin) <= 6;
 
     private readonly StretchDbContext _db;
     private readonly IObjectMapper _mapper;
@@ -46,7 +46,7 @@ public class StretchRecordAppService : IStretchRecordAppService, ITransientDepen
             var detail = _mapper.Map<CreateStretchDetailDto, StretchDetail>(item);
             detail.Id = Guid.NewGuid();
             detail.RecordId = record.Id;
-            detail.IsQualified = Math.Abs(detail.ElongationMargin) <= ElongationMarginLimit;
+            detail.IsQualified = IsQualified(item);
             _db.StretchDetails.Add(detail);
         }
         await _db.SaveChangesAsync();
