@@ -2,7 +2,9 @@
 // from the profiles that the modules add through AbpAutoMapperOptions.AddMaps.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using AutoMapper;
+using AutoMapper.Internal;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Options;
 using Volo.Abp.DependencyInjection;
@@ -41,6 +43,7 @@ namespace Volo.Abp.AutoMapper
     public class AbpAutoMapperOptions
     {
         public List<Action<IMapperConfigurationExpression>> Configurators { get; } = new();
+        public List<Type> ValidatedProfiles { get; } = new();
 
         /// <summary>
         /// Adds the profiles of TModule's assembly; validate checks that each of their maps fills every destination member.
@@ -51,14 +54,22 @@ namespace Volo.Abp.AutoMapper
             Configurators.Add(c => c.AddMaps(assembly));
             if (validate)
             {
-                new MapperConfiguration(c => c.AddMaps(assembly)).AssertConfigurationIsValid();
+                ValidatedProfiles.AddRange(assembly.GetTypes().Where(t => t.IsSubclassOf(typeof(Profile)) && !t.IsAbstract));
             }
         }
     }
 
-    public class AutoMapperObjectMapper(IOptions<AbpAutoMapperOptions> options) : IObjectMapper, ISingletonDependency
+    public class AutoMapperObjectMapper : IObjectMapper, ISingletonDependency
     {
-        private readonly IMapper _mapper = new MapperConfiguration(c => options.Value.Configurators.ForEach(a => a(c))).CreateMapper();
+        private readonly IMapper _mapper;
+
+        public AutoMapperObjectMapper(IOptions<AbpAutoMapperOptions> options)
+        {
+            var configuration = new MapperConfiguration(c => options.Value.Configurators.ForEach(a => a(c)));
+            // A profile's name is its type's full name.
+            options.Value.ValidatedProfiles.ForEach(p => configuration.Internal().AssertConfigurationIsValid(p.FullName));
+            _mapper = configuration.CreateMapper();
+        }
 
         public TDestination Map<TSource, TDestination>(TSource source) => _mapper.Map<TSource, TDestination>(source);
 
