@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
 using NPOI.HSSF.UserModel;
@@ -84,10 +85,11 @@ public class ImportTests(StretchWebFactory factory) : IClassFixture<StretchWebFa
     }
 
     [Fact]
-    public async Task Layout_B_Imports_Through_The_Modal()
+    public async Task Layout_B_Imports_Through_The_Modal_Which_Reports_A_Failed_File()
     {
         var client = await factory.Service<IStretchClientAppService>().CreateAsync(new CreateUpdateStretchClientDto { Name = "B", DeviceNo = "IB-1" });
-        await PostAsync("/Stretch/Records/StretchRecord/Import/ImportModal", "ClientId", client.Id.ToString(), File("b.xlsx", new XSSFWorkbook(), LayoutB));
+        var failure = await Assert.ThrowsAsync<HttpRequestException>(() => PostAsync("/Stretch/Records/StretchRecord/Import/ImportModal", "ClientId", client.Id.ToString(), File("b.xlsx", new XSSFWorkbook(), LayoutB), ("bad.xlsx", new byte[] { 1 })));
+        Assert.Equal(HttpStatusCode.BadRequest, failure.StatusCode);
         await CheckAsync("IB-1", 1, "N24 N32 N8", [200, 202, 210, 212, 220, 222, 240, 242, 204, 206, 214, 216, 224, 226, 244, 246], "P", "CU", new DateTime(2026, 3, 2, 9, 30, 0), 3, StretchRecordMode.NONE, true);
     }
 }

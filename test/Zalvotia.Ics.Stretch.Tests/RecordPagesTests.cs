@@ -26,7 +26,7 @@ public class RecordPagesTests(StretchWebFactory factory) : IClassFixture<Stretch
     }
 
     [Fact]
-    public async Task Close_Through_CloseModal_Then_Reopen_Through_DetailModal()
+    public async Task Close_And_Reopen_Through_CloseModal_Then_Reopen_Through_DetailModal()
     {
         var input = new CreateUpdateStretchRecordDto { Details = { new CreateStretchDetailDto { HoleLocation = "N7", ElongationMargin = 9 } } };
         var id = (await factory.Service<IStretchDataUploadAppService>().CreateAsync(input, true)).Id;
@@ -36,6 +36,9 @@ public class RecordPagesTests(StretchWebFactory factory) : IClassFixture<Stretch
         var record = await GetAsync(id);
         Assert.Equal((true, "admin", "r", "t", "ok"), (record.IsClosed, record.CloserName, record.Reason, record.TreatmentMethod, record.Result));
         Assert.InRange(record.CloseTime, DateTime.Now.AddMinutes(-1), DateTime.Now);
+        (await StretchWebFactory.PostFormAsync(client, $"{Url}CloseModal?id={id}", new() { ["ViewModel.IsClosed"] = "false" })).EnsureSuccessStatusCode();
+        Assert.Equal((false, ""), ((await GetAsync(id)).IsClosed, (await GetAsync(id)).CloserName));
+        (await StretchWebFactory.PostFormAsync(client, $"{Url}CloseModal?id={id}", new() { ["ViewModel.IsClosed"] = "true" })).EnsureSuccessStatusCode();
         Assert.Contains("N7", await client.GetStringAsync($"{Url}DetailModal?id={id}"));
         (await StretchWebFactory.PostFormAsync(client, $"{Url}DetailModal?id={id}", new() { ["CloseModel.IsClosed"] = "false" })).EnsureSuccessStatusCode();
         Assert.Equal((false, ""), ((await GetAsync(id)).IsClosed, (await GetAsync(id)).CloserName));

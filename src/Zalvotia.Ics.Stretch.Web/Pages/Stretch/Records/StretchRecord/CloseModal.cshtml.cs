@@ -63,7 +63,7 @@ public class CloseModalModel : StretchPageModel
             ViewModel.CloserId = Guid.Empty;
             ViewModel.CloserName = "";
         }
-        await _service.CloseAsync(Id, true, ViewModel.CloserId, ViewModel.CloserName, DateTime.Now, ViewModel.Reason, ViewModel.TreatmentMethod, ViewModel.Result);
+        await _service.CloseAsync(Id, ViewModel.IsClosed, ViewModel.CloserId, ViewModel.CloserName, DateTime.Now, ViewModel.Reason, ViewModel.TreatmentMethod, ViewModel.Result);
         return NoContent();
     }
 }

@@ -55,13 +55,14 @@ public class ImportModalModel : StretchPageModel
         }
 
         var client = await ClientService.GetAsync(ClientId);
+        List<string> failedList = new List<string>();
 
         foreach (var excelFile in ExcelFiles)
         {
             Logger.LogInformation(excelFile.FileName);
 
-            // A file that fails to parse or save is only logged and skipped, so the remaining
-            // files still import and the success alert still shows.
+            // A file that fails to parse or save is logged and skipped, so the remaining files
+            // still import; the failures are then answered as a bad request that the modal shows.
             try
             {
                 // Only a name ending in ".xlsx" (any case) opens as XSSF; every other name, ".xls"
@@ -73,7 +74,13 @@ public class ImportModalModel : StretchPageModel
             catch (Exception ex)
             {
                 Logger.LogError(ex.ToString());
+                failedList.Add($"{excelFile.FileName} (异常：{ex.Message})");
             }
+        }
+
+        if (failedList.Count > 0)
+        {
+            return BadRequest(string.Join(Environment.NewLine, failedList));
         }
 
         Alerts.Success(L["SelectImportDataExcel"]);
