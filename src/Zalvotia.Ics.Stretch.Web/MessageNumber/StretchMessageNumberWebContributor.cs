@@ -20,7 +20,7 @@ namespace Zalvotia.Ics.Stretch.Web.MessageNumber
         public async Task ConfigureAsync(MessageNumberContext context)
         {
             //是否启用简约模式
-            bool _simpleViewMode = await _settingProvider.GetAsync("Zalvotia.Ics.Stretch.SimpleViewMode", false);
+            bool simpleViewMode = await _settingProvider.GetAsync("Zalvotia.Ics.Stretch.SimpleViewMode", false);
             // Does nothing when no "Stretch" item is registered.
             var stretchItem = context.FindItem("Stretch");
             if (stretchItem != null)
@@ -28,7 +28,7 @@ namespace Zalvotia.Ics.Stretch.Web.MessageNumber
                 stretchItem.Order = 13;
                 // The setting defaults to false, so the full alert list opens unless simple view
                 // mode is switched on.
-                if (!_simpleViewMode)
+                if (!simpleViewMode)
                 {
                     stretchItem.ModalUrl = "Stretch/Records/AlertRecord/ListModal";
                 }

@@ -220,7 +220,7 @@ namespace Zalvotia.Ics.Stretch.Web.Pages.Stretch.Imports
                     // Only the time of day is taken from column 25; the date comes from the
                     // header. For example, a header date of 2021-05-03 and a cell of 14:20:05 give
                     // 2021-05-03 14:20:05.
-                    time = Convert.ToDateTime($"{(record.RecordTime).ToString("yyyy-MM-dd")} { (time).ToString("HH:mm:ss")}");
+                    time = Convert.ToDateTime($"{record.RecordTime.ToString("yyyy-MM-dd")} {time.ToString("HH:mm:ss")}");
 
                     // Four stage groups of three columns each (pressure, load, elongation) start
                     // at columns 5, 8, 11 and 14, so the groups cover columns 5 to 16.

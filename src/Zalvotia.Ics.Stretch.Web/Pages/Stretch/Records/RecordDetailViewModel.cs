@@ -16,7 +16,7 @@ public class RecordDetailViewModel : StretchPageModel
     [BindProperty(SupportsGet = true)]
     public Guid Id { get; set; }
 
-    public StretchDetailDto detail { get; set; }
+    public StretchDetailDto Detail { get; set; }
 
     public RecordDetailViewModel(IStretchDetailAppService detailService)
     {
@@ -25,6 +25,6 @@ public class RecordDetailViewModel : StretchPageModel
 
     public virtual async Task OnGetAsync()
     {
-        detail = await _detailService.GetAsync(Id);
+        Detail = await _detailService.GetAsync(Id);
     }
 }

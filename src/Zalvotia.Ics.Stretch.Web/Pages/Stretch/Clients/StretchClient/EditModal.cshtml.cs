@@ -32,8 +32,7 @@ namespace Zalvotia.Ics.Stretch.Web.Pages.Stretch.Clients.StretchClient
 
         public virtual async Task OnGetAsync()
         {
-            var stretchClientDto = await _service.GetAsync(Id);
-			var dto = stretchClientDto;
+            var dto = await _service.GetAsync(Id);
             // The view model is filled from the stored DTO so the form opens with the current
             // values.
             ViewModel = ObjectMapper.Map<StretchClientDto, CreateEditStretchClientViewModel>(dto);

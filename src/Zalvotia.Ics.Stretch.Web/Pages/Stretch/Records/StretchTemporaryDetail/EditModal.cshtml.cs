@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using Zalvotia.Ics.Stretch.Records;
 using Zalvotia.Ics.Stretch.Enums;
 using Zalvotia.Ics.Stretch.Records.Dtos;
+using Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail.ViewModels;
 
 namespace Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail;
 
@@ -21,7 +22,7 @@ namespace Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail;
 public class EditModalModel : StretchPageModel
 {
     [BindProperty]
-    public global::Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail.ViewModels.EditStretchTemporaryDetailViewModel ViewModel { get; set; }
+    public EditStretchTemporaryDetailViewModel ViewModel { get; set; }
     public List<SelectListItem> StretchModeList { get; private set; }
 
     [HiddenInput]
@@ -49,13 +50,13 @@ public class EditModalModel : StretchPageModel
         // Loads the current record so the form opens with its stored values.
         var dto = await _service.GetAsync(Id);
 
-        ViewModel = ObjectMapper.Map<StretchTemporaryDetailDto, global::Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail.ViewModels.EditStretchTemporaryDetailViewModel>(dto);
+        ViewModel = ObjectMapper.Map<StretchTemporaryDetailDto, EditStretchTemporaryDetailViewModel>(dto);
     }
 
     public virtual async Task<IActionResult> OnPostAsync()
     {
 
-        var dto = ObjectMapper.Map<global::Zalvotia.Ics.Stretch.Web.Pages.Stretch.Records.StretchTemporaryDetail.ViewModels.EditStretchTemporaryDetailViewModel, UpdateStretchTemporaryDetailDto>(ViewModel);
+        var dto = ObjectMapper.Map<EditStretchTemporaryDetailViewModel, UpdateStretchTemporaryDetailDto>(ViewModel);
         // Every save through this modal marks the record as submitted, whatever the form sent for
         // IsSubmited.
         dto.IsSubmited = true;

@@ -160,7 +160,7 @@ public class ImportModalModel : StretchPageModel
 
         var record = new CreateUpdateStretchRecordDto
         {
-            BridgeNo = @row_7.GetString(Col_19),
+            BridgeNo = row_7.GetString(Col_19),
             Project = row_0.GetString(Col_0),
             ContractingUnit = row_3.GetString(Col_5),
             SupervisionUnit = row_5.GetString(Col_5),
